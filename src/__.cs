@@ -18,6 +18,9 @@ namespace CommonLib
     //消息表
     public class messagesClass : BasicDBClass<messageTBSturct>
     {
+        public messagesClass(string TableName) : base(TableName)
+        {
+        }
 
         /// <summary>
         /// Any exception is swallowed. The caller then gets the table as far as it was filled,
@@ -70,6 +73,9 @@ namespace CommonLib
     
     public class hydjClass : BasicDBClass<hydjTBSturct>
     {
+        public hydjClass(string TableName) : base(TableName)
+        {
+        }
         /// <summary>
         /// None of the hydjClass queries catch exceptions, so database errors reach the caller. A
         /// connection that fails to open gives an empty table.
@@ -128,6 +134,9 @@ namespace CommonLib
     //任务
     public class TasksClass : BasicDBClass<TaskTBSturct>
     {
+        public TasksClass(string TableName) : base(TableName)
+        {
+        }
         /// <summary>
         /// Returns the time read from the first cell of the first row. If the connection does not
         /// open, there is no row, or the value does not parse, the exception is caught and the
@@ -379,6 +388,9 @@ namespace CommonLib
 
     public class TaskLogClass : BasicDBClass<TaskLogTBSturct>
     {
+        public TaskLogClass(string TableName) : base(TableName)
+        {
+        }
         public System.Data.DataTable getTaskLog(int taskId)
         {
             System.Data.DataTable DT = new System.Data.DataTable();
@@ -442,6 +454,9 @@ namespace CommonLib
     }
     public class lmClass : BasicDBClass<TaskLogTBSturct>
     {
+        public lmClass(string TableName) : base(TableName)
+        {
+        }
         public System.Data.DataTable getAllLm()
         {
             System.Data.DataTable DT = new System.Data.DataTable();
@@ -465,6 +480,9 @@ namespace CommonLib
 
     public class SuggestClass : BasicDBClass<SuggestTBSturct>
     {
+        public SuggestClass(string TableName) : base(TableName)
+        {
+        }
         /// <summary>
         /// No exception handling here. Database errors propagate to the caller.
         /// </summary>
@@ -516,6 +534,9 @@ namespace CommonLib
     }
     public class infosClass : BasicDBClass<infosTBSturct>
     {
+        public infosClass(string TableName) : base(TableName)
+        {
+        }
         public System.Data.DataTable getNoRead(int uid)
         {
             System.Data.DataTable DT = new System.Data.DataTable();
@@ -567,6 +588,9 @@ namespace CommonLib
     }
     public class sysConfigClass : BasicDBClass<sysConfigTBSturct>
     {
+        public sysConfigClass(string TableName) : base(TableName)
+        {
+        }
         public System.Data.DataTable getConfig()
         {
             System.Data.DataTable DT = new System.Data.DataTable();
@@ -590,6 +614,9 @@ namespace CommonLib
 
     public class MyWordsClass : BasicDBClass<MyWordsTBSturct>
     {
+        public MyWordsClass(string TableName) : base(TableName)
+        {
+        }
         public System.Data.DataTable getMyTask(int userId, string rq, string rq2)
         {
             System.Data.DataTable DT = new System.Data.DataTable();

@@ -14,6 +14,12 @@ namespace CommonLib
     /// </summary>
     public class sys
     {
+        static sys()
+        {
+            // GB2312 (ulEncode2, and pages served in it) comes from the code-page provider.
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        }
+
         [DllImport("kernel32", SetLastError = true, CharSet = CharSet.Auto)]
         private static extern int LCMapString(int Locale, int dwMapFlags, string lpSrcStr, int cchSrc, [Out] string lpDestStr, int cchDest);
         private static double _FwqSjC = 0.0;

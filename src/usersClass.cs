@@ -8,6 +8,10 @@ namespace CommonLib
 public class usersClass : BasicDBClass<UsersTBSturct>
 {
 [MethodImpl(MethodImplOptions.NoInlining)]
+public usersClass(string TableName) : base(TableName)
+{
+}
+[MethodImpl(MethodImplOptions.NoInlining)]
 public bool changePrice(int uid, double price, ref double syPrice)
 {
 DataTable dt = SelectRecordByID(uid);

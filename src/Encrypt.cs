@@ -1,0 +1,28 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace CommonLib
+{
+    public class Encrypt
+    {
+        /// <summary>
+        /// Decrypts upper-case hex DES-CBC cipher text. Key and IV are the ASCII bytes of the first
+        /// 8 characters of the upper-case hex MD5 of sKey. Bad input throws.
+        /// </summary>
+        public static string md5Decrypt(string Text, string sKey)
+        {
+            byte[] inputByteArray = Convert.FromHexString(Text);
+            string hash = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(sKey)));
+            using (DES des = DES.Create())
+            {
+                des.Key = Encoding.ASCII.GetBytes(hash.Substring(0, 8));
+                des.IV = Encoding.ASCII.GetBytes(hash.Substring(0, 8));
+                using (ICryptoTransform decryptor = des.CreateDecryptor())
+                {
+                    return Encoding.Default.GetString(decryptor.TransformFinalBlock(inputByteArray, 0, inputByteArray.Length));
+                }
+            }
+        }
+    }
+}
