@@ -1,0 +1,73 @@
+using System;
+using System.Data;
+using CommonLib;
+using Xunit;
+
+public class DatabaseTests : IClassFixture<SqlServerStandIn>
+{
+    public DatabaseTests(SqlServerStandIn server)
+    {
+        // ConnStr is read when a table class is made, so each test makes its own.
+    }
+
+    [Fact]
+    public void ExecRunsStatements()
+    {
+        using var users = new usersClass("users");
+        Assert.Equal(0, users.exec("create table users (id int, name nvarchar(20), price float)"));
+        Assert.Equal(1, users.exec("insert into users values (1, '张三', 1.5), (2, 'li', null)"));
+        Assert.Equal(0, users.exec("update users set price = 2 where id = 99"));
+        Assert.Equal(-1, users.exec("insert into nosuch values (1)"));
+    }
+
+    [Fact]
+    public void ExecValueGivesTheFirstCell()
+    {
+        using var tasks = new TasksClass("tasks");
+        tasks.exec("create table tasks (id int); insert into tasks values (1), (2), (3)");
+        Assert.Equal(3, tasks.exec_value("select count(*) from tasks"));
+        Assert.Equal(-1, tasks.exec_value("select count(*) from nosuch"));
+    }
+
+    [Fact]
+    public void ExecToTableGivesColumnsTypesAndRows()
+    {
+        using var infos = new infosClass("infos");
+        infos.exec("create table infos (id int, title nvarchar(50), score float, added datetime, shown bit)");
+        infos.exec("insert into infos values (1, '公告', 2.5, '2024-05-06 07:08:09', 1), (2, 'b', null, null, 0)");
+
+        DataTable table = infos.execToTable("select * from infos order by id");
+
+        Assert.Equal(new[] { "id", "title", "score", "added", "shown" }, Array.ConvertAll(CopyColumns(table), c => c.ColumnName));
+        Assert.Equal(new[] { typeof(int), typeof(string), typeof(double), typeof(DateTime), typeof(bool) },
+            Array.ConvertAll(CopyColumns(table), c => c.DataType));
+        Assert.Equal(2, table.Rows.Count);
+        Assert.Equal(new object[] { 1, "公告", 2.5, new DateTime(2024, 5, 6, 7, 8, 9), true }, table.Rows[0].ItemArray);
+        Assert.Equal(DBNull.Value, table.Rows[1]["score"]);
+        Assert.Null(infos.execToTable("select * from nosuch"));
+    }
+
+    static DataColumn[] CopyColumns(DataTable table)
+    {
+        var columns = new DataColumn[table.Columns.Count];
+        table.Columns.CopyTo(columns, 0);
+        return columns;
+    }
+
+    [Fact]
+    public void TransactionsBeginCommitAndRollBack()
+    {
+        using (var committed = new messagesClass("messages"))
+        {
+            Assert.False(committed.TransactionCommit());
+            committed.TransactionBegin();
+            Assert.True(committed.TransactionCommit());
+        }
+        using (var rolledBack = new messagesClass("messages"))
+        {
+            rolledBack.TransactionBegin();
+            Assert.True(rolledBack.TransactionRollback());
+            Assert.False(rolledBack.TransactionRollback());
+        }
+    }
+}
