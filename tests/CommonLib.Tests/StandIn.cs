@@ -61,3 +61,22 @@ public class SqlServerStandIn : IDisposable
         File.Delete(database);
     }
 }
+
+/// <summary>
+/// The web stand-in, with http_proxy pointed at it. .NET reads the proxy setting once a process,
+/// so it is set before the first request.
+/// </summary>
+public class WebStandIn : IDisposable
+{
+    readonly StandIn server = new StandIn("Web");
+
+    public WebStandIn()
+    {
+        Environment.SetEnvironmentVariable("http_proxy", $"http://127.0.0.1:{server.Port}");
+    }
+
+    public void Dispose()
+    {
+        server.Dispose();
+    }
+}
