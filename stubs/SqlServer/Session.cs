@@ -67,20 +67,26 @@ class Session
                 // VERSION and ENCRYPTION = 0x02 (not supported), then the terminator.
                 return new byte[] { 0x00, 0, 11, 0, 6, 0x01, 0, 17, 0, 1, 0xFF, 15, 0, 0x07, 0xD0, 0, 0, 0x02 };
             case Login7:
-                int asked = BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(8));
-                w.EnvChange(4, Tokens.BVarChar(asked.ToString()), Tokens.BVarChar(packetSize.ToString()));
+                int oldSize = packetSize;
+                packetSize = Math.Clamp(BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(8)), 512, 32767);
+                w.EnvChange(4, Tokens.BVarChar(packetSize.ToString()), Tokens.BVarChar(oldSize.ToString()));
                 // The default collation: the client needs it to send text parameters.
                 w.EnvChange(7, new byte[] { 5 }.Concat(Tokens.Collation).ToArray(), new byte[] { 0 });
-                packetSize = Math.Clamp(asked, 512, 32767);
                 w.LoginAck();
                 w.Done(0, 0, 0);
                 break;
             case SqlBatch:
-                int headers = BinaryPrimitives.ReadInt32LittleEndian(body);
-                RunBatch(Encoding.Unicode.GetString(body, headers, body.Length - headers), w);
-                break;
             case TransactionManager:
-                RunTransactionRequest(BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(BinaryPrimitives.ReadInt32LittleEndian(body))), w);
+                // Both start with a block of request headers, led by its total length.
+                int headers = BinaryPrimitives.ReadInt32LittleEndian(body);
+                if (type == SqlBatch)
+                {
+                    RunBatch(Encoding.Unicode.GetString(body, headers, body.Length - headers), w);
+                }
+                else
+                {
+                    RunTransactionRequest(BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(headers)), w);
+                }
                 break;
             default:
                 w.Error($"request type 0x{type:X2} is not served");

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using CommonLib;
 using Xunit;
 
@@ -38,20 +39,13 @@ public class DatabaseTests : IClassFixture<SqlServerStandIn>
 
         DataTable table = infos.execToTable("select * from infos order by id");
 
-        Assert.Equal(new[] { "id", "title", "score", "added", "shown" }, Array.ConvertAll(CopyColumns(table), c => c.ColumnName));
-        Assert.Equal(new[] { typeof(int), typeof(string), typeof(double), typeof(DateTime), typeof(bool) },
-            Array.ConvertAll(CopyColumns(table), c => c.DataType));
+        var columns = table.Columns.Cast<DataColumn>();
+        Assert.Equal(new[] { "id", "title", "score", "added", "shown" }, columns.Select(c => c.ColumnName));
+        Assert.Equal(new[] { typeof(int), typeof(string), typeof(double), typeof(DateTime), typeof(bool) }, columns.Select(c => c.DataType));
         Assert.Equal(2, table.Rows.Count);
         Assert.Equal(new object[] { 1, "公告", 2.5, new DateTime(2024, 5, 6, 7, 8, 9), true }, table.Rows[0].ItemArray);
         Assert.Equal(DBNull.Value, table.Rows[1]["score"]);
         Assert.Null(infos.execToTable("select * from nosuch"));
-    }
-
-    static DataColumn[] CopyColumns(DataTable table)
-    {
-        var columns = new DataColumn[table.Columns.Count];
-        table.Columns.CopyTo(columns, 0);
-        return columns;
     }
 
     [Fact]
