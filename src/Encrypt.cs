@@ -13,11 +13,11 @@ namespace CommonLib
         public static string md5Decrypt(string Text, string sKey)
         {
             byte[] inputByteArray = Convert.FromHexString(Text);
-            string hash = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(sKey)));
+            byte[] key = Encoding.ASCII.GetBytes(Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(sKey))).Substring(0, 8));
             using (DES des = DES.Create())
             {
-                des.Key = Encoding.ASCII.GetBytes(hash.Substring(0, 8));
-                des.IV = Encoding.ASCII.GetBytes(hash.Substring(0, 8));
+                des.Key = key;
+                des.IV = key;
                 using (ICryptoTransform decryptor = des.CreateDecryptor())
                 {
                     return Encoding.Default.GetString(decryptor.TransformFinalBlock(inputByteArray, 0, inputByteArray.Length));
