@@ -454,7 +454,10 @@ namespace CommonLib
                 {
                     retf = -1;
                 }
-                m_DbConnection.Close();
+                if (m_DbCommand.Transaction == null)
+                {
+                    m_DbConnection.Close();
+                }
                 return retf;
             }
             catch
@@ -491,7 +494,10 @@ namespace CommonLib
                 {
                     retf = -1;
                 }
-                m_DbConnection.Close();
+                if (m_DbCommand.Transaction == null)
+                {
+                    m_DbConnection.Close();
+                }
                 return retf;
             }
             catch
@@ -519,7 +525,10 @@ namespace CommonLib
                     m_DbDataAdapter.FillSchema(retDataTable, SchemaType.Source);
                     m_DbDataAdapter.Fill(retDataTable);
 
-                    m_DbConnection.Close();
+                    if (m_DbCommand.Transaction == null)
+                    {
+                        m_DbConnection.Close();
+                    }
                 }
                 return retDataTable;
             }
