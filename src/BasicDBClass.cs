@@ -425,7 +425,7 @@ namespace CommonLib
             }
             catch
             {
-
+                return null;
             }
 
             return retDataTable;
@@ -656,6 +656,8 @@ namespace CommonLib
         public bool InsertRecord(T Record, string tabName, ref int ReturnID)
         {
 
+            // The given table is used for this insert only; the instance keeps its own.
+            string ownTableName = m_TableName;
             m_TableName = tabName;
 
             bool flag = false;
@@ -663,6 +665,7 @@ namespace CommonLib
             SqlParameter[] sp = null;
 
             GetInsertParam(Record, out sql, out sp);
+            m_TableName = ownTableName;
             if ((sql != string.Empty) && (sp != null))
             {
                 m_DbCommand.CommandText = sql + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(2480);
@@ -712,6 +715,8 @@ namespace CommonLib
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool UpdateRecord(T Record, string TableName, int ID)
         {
+            // The given table is used for this update only; the instance keeps its own.
+            string ownTableName = m_TableName;
             m_TableName = TableName;
 
             bool flag = false;
@@ -722,6 +727,7 @@ namespace CommonLib
                 SqlParameter[] sp = null;
 
                 MarkUpdateSql(Record, string.Format(uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(2550), ID), out sql, out sp);
+                m_TableName = ownTableName;
                 if ((sql != string.Empty) && (sp != null))
                 {
                     try
@@ -889,7 +895,7 @@ namespace CommonLib
             }
             catch
             {
-
+                return null;
             }
 
             return retDataTable;
@@ -1010,7 +1016,7 @@ namespace CommonLib
             }
             catch
             {
-
+                return null;
             }
 
             return retDataTable;

@@ -49,6 +49,27 @@ public class DatabaseTests : IClassFixture<SqlServerStandIn>
     }
 
     [Fact]
+    public void RecordQueriesGiveNullWhenTheQueryFails()
+    {
+        // Their SQL comes from the string store, which the stand-in leaves empty, so the query
+        // fails: that reads as null, not as an empty table of no matching records.
+        using var users = new usersClass("users");
+        Assert.Null(users.SelectAllRecords());
+        Assert.Null(users.SelectRecordByID(1));
+    }
+
+    [Fact]
+    public void InsertAndUpdateIntoAnotherTableKeepTheInstancesTable()
+    {
+        using var users = new usersClass("users");
+        int id = 0;
+        users.InsertRecord(new UsersTBSturct(), "users_log", ref id);
+        Assert.Equal("users", users.TableName);
+        users.UpdateRecord(new UsersTBSturct(), "users_log", 1);
+        Assert.Equal("users", users.TableName);
+    }
+
+    [Fact]
     public void TransactionsBeginCommitAndRollBack()
     {
         using (var committed = new messagesClass("messages"))
