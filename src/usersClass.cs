@@ -89,7 +89,7 @@ public bool changePrice_3(string un, double price)
 string sqlStr = "";
 int ret;
 
-sqlStr = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3174) + price + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3236) + un.Trim() + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3274);
+sqlStr = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3174) + price + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3236) + SqlText.Escape(un.Trim()) + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3274);
 ret = exec(sqlStr);
 if (ret >= 0)
 {
@@ -107,10 +107,10 @@ public bool updateQt(int uid, int hydj, string qtname, string qtjs)
 string sqlStr = "";
 int ret;
 
-sqlStr = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3280) + hydj + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3330) + qtname + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3354) + qtjs + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3376) + DateTime.Now.AddMonths(1).ToString(uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3416)) + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3458) + uid;
+sqlStr = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3280) + hydj + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3330) + SqlText.Escape(qtname) + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3354) + SqlText.Escape(qtjs) + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3376) + DateTime.Now.AddMonths(1).ToString(uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3416)) + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3458) + uid;
 if (hydj == 0)
 {
-sqlStr = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3484) + qtname + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3540) + qtjs + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3562) + uid;
+sqlStr = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3484) + SqlText.Escape(qtname) + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3540) + SqlText.Escape(qtjs) + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3562) + uid;
 }
 ret = exec(sqlStr);
 if (ret >= 0)
@@ -161,6 +161,7 @@ m_DbConnection.Close();
 }
 catch
 {
+ret = -1;
 }
 return ret;
 }
@@ -308,7 +309,7 @@ return dt;
 [MethodImpl(MethodImplOptions.NoInlining)]
 public bool updateLoginUserStu(string stu, int id)
 {
-string sqlStr = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(5100) + stu + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(5162) + id;
+string sqlStr = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(5100) + SqlText.Escape(stu) + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(5162) + id;
 int ret = exec(sqlStr);
 if (ret>0)
 {
@@ -323,7 +324,7 @@ return false;
 [MethodImpl(MethodImplOptions.NoInlining)]
 public bool updatePwd(string pwd, int id)
 {
-string sqlStr = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(5188) + pwd + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(5236) + id;
+string sqlStr = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(5188) + SqlText.Escape(pwd) + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(5236) + id;
 int ret = exec(sqlStr);
 if (ret > 0)
 {
@@ -386,11 +387,15 @@ m_DbCommand.Parameters.Add(uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(6758)
 m_DbCommand.Parameters[uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(6768)].Value = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(6778) + qt + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(6784);
 if (zt != "")
 {
-m_DbCommand.CommandText += uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(6790) + zt;
+m_DbCommand.CommandText += uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(6790) + "@zt";
+m_DbCommand.Parameters.Add("@zt", SqlDbType.VarChar);
+m_DbCommand.Parameters["@zt"].Value = zt;
 }
 if (dj != uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(6822) && dj.Trim().Length > 0)
 {
-m_DbCommand.CommandText += uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(6830) + dj;
+m_DbCommand.CommandText += uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(6830) + "@dj";
+m_DbCommand.Parameters.Add("@dj", SqlDbType.VarChar);
+m_DbCommand.Parameters["@dj"].Value = dj;
 }
 if (OpenConnection())
 {
@@ -460,7 +465,7 @@ return false;
 [MethodImpl(MethodImplOptions.NoInlining)]
 public int update_ww(string ww, int id)
 {
-ww = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(7054) + ww;
+ww = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(7054) + SqlText.Escape(ww);
 string sql = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(7060) + ww + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(7112) + id;
 int intL = exec(sql);
 return intL;
@@ -483,7 +488,7 @@ ss += str[ii].Trim();
 }
 }
 allww = ss;
-sql = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(7144) + ss + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(7190) + id;
+sql = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(7144) + SqlText.Escape(ss) + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(7190) + id;
 int re = exec(sql);
 return re;
 }
