@@ -111,6 +111,8 @@ namespace CommonLib
             System.Data.DataTable DT = new System.Data.DataTable();
             m_DbCommand.CommandText = string.Format(ProtectedStrings.Table.Get(7806), m_TableName);
             m_DbCommand.Parameters.Clear();
+            m_DbCommand.Parameters.Add("@hydj", SqlDbType.VarChar);
+            m_DbCommand.Parameters["@hydj"].Value = hydj;
             if (OpenConnection())
             {
                 m_DbDataAdapter.Fill(DT);
@@ -254,9 +256,9 @@ namespace CommonLib
                 runflag = exec(strsql);
             }
 
-            // runflag is overwritten here, so the return value reflects only this second
-            // statement. If the first statement fails all three tries and this one succeeds, the
-            // caller still sees success.
+            // The second statement runs either way, but a status update that failed all three
+            // tries is what the caller sees.
+            int stuFlag = runflag;
             strsql = ProtectedStrings.Table.Get(9524) + taskId;
             runflag = exec(strsql);
             if (runflag < 0)
@@ -267,7 +269,10 @@ namespace CommonLib
             {
                 runflag = exec(strsql);
             }
-
+            if (stuFlag < 0)
+            {
+                runflag = stuFlag;
+            }
 
             return runflag;
         }
@@ -319,37 +324,37 @@ namespace CommonLib
         /// </summary>
         public System.Data.DataTable downTask(string ip, string temStr, int uid)
         {
-            int cnt = 0;
-            string ww = "";
-            System.Data.DataTable DT = new System.Data.DataTable();
-            ww = ProtectedStrings.Table.Get(9906);
-            exec(ww);
-            // Date values in the statements come from the server clock. They come from the local
-            // clock only when getSysTime falls back.
-            DateTime dd = getSysTime();
-
-            while (cnt < 3)
+            // The lock makes concurrent callers on the same instance run one at a time: they share
+            // the command and the connection.
+            lock (this)
             {
-                try
-                {
-                    // The cnt suffix gives each attempt its own key. For example, uid 12, temStr
-                    // "a" and cnt 0 give "12a0", and the next attempt uses "12a1".
-                    string rq = SqlText.Escape(uid + temStr + cnt);
-                    ww = ProtectedStrings.Table.Get(10072) + dd.ToString(ProtectedStrings.Table.Get(10214)) + ProtectedStrings.Table.Get(10256) + dd.AddDays(-1).ToString(ProtectedStrings.Table.Get(10294)) + ProtectedStrings.Table.Get(10336) + uid + ProtectedStrings.Table.Get(10368) + SqlText.Escape(ip) + ProtectedStrings.Table.Get(10470) + System.DateTime.Now.ToString(ProtectedStrings.Table.Get(10506)) + ProtectedStrings.Table.Get(10548);
-                    ww = ProtectedStrings.Table.Get(10602) + dd.ToString(ProtectedStrings.Table.Get(10772)) + ProtectedStrings.Table.Get(10814) + dd.AddDays(-1).ToString(ProtectedStrings.Table.Get(10852)) + ProtectedStrings.Table.Get(10894) + uid + ProtectedStrings.Table.Get(10926) + SqlText.Escape(ip) + ProtectedStrings.Table.Get(11028) + dd.ToString(ProtectedStrings.Table.Get(11064)) + ProtectedStrings.Table.Get(11106);
-                    // The date values here are the server date, the previous day, and three hours
-                    // before the server time.
-                    ww = ProtectedStrings.Table.Get(11172) + dd.ToString(ProtectedStrings.Table.Get(11258)) + ProtectedStrings.Table.Get(11300) + rq + ProtectedStrings.Table.Get(11324) + dd.ToString(ProtectedStrings.Table.Get(11520)) + ProtectedStrings.Table.Get(11562) + dd.AddDays(-1).ToString(ProtectedStrings.Table.Get(11600)) + ProtectedStrings.Table.Get(11642) + uid + ProtectedStrings.Table.Get(11674) + SqlText.Escape(ip) + ProtectedStrings.Table.Get(11776) + dd.AddHours(-3).ToString(ProtectedStrings.Table.Get(11812)) + ProtectedStrings.Table.Get(11854);
-                    int runflag = exec(ww);
-                    ww = ProtectedStrings.Table.Get(11922) + rq + ProtectedStrings.Table.Get(11996);
-                    m_DbCommand.CommandText = ww;
-                    m_DbCommand.Parameters.Clear();
+                int cnt = 0;
+                string ww = "";
+                System.Data.DataTable DT = new System.Data.DataTable();
+                ww = ProtectedStrings.Table.Get(9906);
+                exec(ww);
+                // Date values in the statements come from the server clock. They come from the local
+                // clock only when getSysTime falls back.
+                DateTime dd = getSysTime();
 
-                    if (OpenConnection())
+                while (cnt < 3)
+                {
+                    try
                     {
-                        // The lock makes concurrent callers on the same instance fill one at a
-                        // time.
-                        lock (this)
+                        // The cnt suffix gives each attempt its own key. For example, uid 12, temStr
+                        // "a" and cnt 0 give "12a0", and the next attempt uses "12a1".
+                        string rq = SqlText.Escape(uid + temStr + cnt);
+                        ww = ProtectedStrings.Table.Get(10072) + dd.ToString(ProtectedStrings.Table.Get(10214)) + ProtectedStrings.Table.Get(10256) + dd.AddDays(-1).ToString(ProtectedStrings.Table.Get(10294)) + ProtectedStrings.Table.Get(10336) + uid + ProtectedStrings.Table.Get(10368) + SqlText.Escape(ip) + ProtectedStrings.Table.Get(10470) + System.DateTime.Now.ToString(ProtectedStrings.Table.Get(10506)) + ProtectedStrings.Table.Get(10548);
+                        ww = ProtectedStrings.Table.Get(10602) + dd.ToString(ProtectedStrings.Table.Get(10772)) + ProtectedStrings.Table.Get(10814) + dd.AddDays(-1).ToString(ProtectedStrings.Table.Get(10852)) + ProtectedStrings.Table.Get(10894) + uid + ProtectedStrings.Table.Get(10926) + SqlText.Escape(ip) + ProtectedStrings.Table.Get(11028) + dd.ToString(ProtectedStrings.Table.Get(11064)) + ProtectedStrings.Table.Get(11106);
+                        // The date values here are the server date, the previous day, and three hours
+                        // before the server time.
+                        ww = ProtectedStrings.Table.Get(11172) + dd.ToString(ProtectedStrings.Table.Get(11258)) + ProtectedStrings.Table.Get(11300) + rq + ProtectedStrings.Table.Get(11324) + dd.ToString(ProtectedStrings.Table.Get(11520)) + ProtectedStrings.Table.Get(11562) + dd.AddDays(-1).ToString(ProtectedStrings.Table.Get(11600)) + ProtectedStrings.Table.Get(11642) + uid + ProtectedStrings.Table.Get(11674) + SqlText.Escape(ip) + ProtectedStrings.Table.Get(11776) + dd.AddHours(-3).ToString(ProtectedStrings.Table.Get(11812)) + ProtectedStrings.Table.Get(11854);
+                        int runflag = exec(ww);
+                        ww = ProtectedStrings.Table.Get(11922) + rq + ProtectedStrings.Table.Get(11996);
+                        m_DbCommand.CommandText = ww;
+                        m_DbCommand.Parameters.Clear();
+
+                        if (OpenConnection())
                         {
                             try
                             {
@@ -359,30 +364,30 @@ namespace CommonLib
                             {
 
                             }
+                            m_DbConnection.Close();
+                            // DT is reused across attempts. An attempt that finds no rows leaves it
+                            // empty for the next try.
+                            if (DT != null && DT.Rows.Count > 0)
+                            {
+                                return DT;
+                            }
                         }
-                        m_DbConnection.Close();
-                        // DT is reused across attempts. An attempt that finds no rows leaves it
-                        // empty for the next try.
-                        if (DT != null && DT.Rows.Count > 0)
+                        else
                         {
-                            return DT;
+                            return null;
                         }
                     }
-                    else
+                    catch
                     {
-                        return null;
-                    }
-                }
-                catch
-                {
 
+                    }
+                    cnt++;
+                    // Waits 500 ms between attempts. Three misses therefore cost at least 1.5 s before
+                    // null is returned.
+                    System.Threading.Thread.Sleep(500);
                 }
-                cnt++;
-                // Waits 500 ms between attempts. Three misses therefore cost at least 1.5 s before
-                // null is returned.
-                System.Threading.Thread.Sleep(500);
+                return null;
             }
-            return null;
         }
     }
 
@@ -622,9 +627,12 @@ namespace CommonLib
             System.Data.DataTable DT = new System.Data.DataTable();
             m_DbCommand.CommandText = string.Format(ProtectedStrings.Table.Get(13314), m_TableName);
             m_DbCommand.Parameters.Clear();
-            // userId is the only parameter bound to this command.
             m_DbCommand.Parameters.Add(ProtectedStrings.Table.Get(13594), SqlDbType.Int);
             m_DbCommand.Parameters[ProtectedStrings.Table.Get(13612)].Value = userId;
+            m_DbCommand.Parameters.Add("@rq", SqlDbType.VarChar);
+            m_DbCommand.Parameters["@rq"].Value = rq;
+            m_DbCommand.Parameters.Add("@rq2", SqlDbType.VarChar);
+            m_DbCommand.Parameters["@rq2"].Value = rq2;
             if (OpenConnection())
             {
                 // The inner catch lets the connection still be closed when Fill fails. Errors
