@@ -243,7 +243,7 @@ namespace CommonLib
                 //超时时间1秒  
                 http.Timeout = 1000;
                 //url 用ww替换
-                string url = "http://ww.taobao.com/search.php?keyword=" + ww.Trim();
+                string url = "http://ww.taobao.com/search.php?keyword=" + ulEncode(ww.Trim());
                 //请求参数信息  
                 Message = http.GetUrl(url);
                 // These early returns carry no '@' separators, unlike the normal result built at
@@ -302,12 +302,12 @@ namespace CommonLib
                             Zc = vls[0].Trim() + "个月";
                         }
                     }
-                    vls = rValue2(Message, "\"ecLink\":\"", "\",\"APurE\":\"");
+                    vls = rValue(Message, "\"ecLink\":\"", "\",\"APurE\":\"");
                     if (vls.Length > 0)
                     {
                         url = vls[0].Replace("\r\n", "");
                         Message = http.GetUrl(url);
-                        vls = rValue2(Message, "\"appName\":\"ecUrl\",", "\",\"seqNo\":");
+                        vls = rValue(Message, "\"appName\":\"ecUrl\",", "\",\"seqNo\":");
                         if (vls.Length == 0)
                         {
                             vls = rValue(Message, "\"data\" : [\r\n        [", "]\r\n    ]\r\n}");
@@ -354,9 +354,9 @@ namespace CommonLib
             int s = 0;
             try
             {
-                // The name is escaped with Regex.Escape, not URL-encoded.
+                // The name is URL-encoded in UTF-8, the charset that the URL names.
                 string url = "http://v.taobao.com/widget.html?_input_charset=utf-8&type=wangwang&content=purchased&orientation=left&menu=yes&border=no&fontcolor=000000&bgcolor=ffffff&width=90&height=37&align=center&alt="
-                    + Regex.Escape(ww) + "&encode=utf-8";
+                    + ulEncode(ww) + "&encode=utf-8";
                 string mys = getUrl(url);
                 string data = Regex.Unescape(mys);
                 // Return codes: -1 empty page, -2 apology text, -3 review text, -4 count not
@@ -401,10 +401,9 @@ namespace CommonLib
         /// <returns></returns>
         public static string[] rValue(string content, string starStr, string endStr)
         {
-            // The markers are inserted into the pattern unescaped, so regex syntax in them is
-            // interpreted. Singleline lets the lazy group span line breaks, and each match takes
-            // the shortest text between one pair of markers.
-            string pattern = starStr + @"(.*?)" + endStr;
+            // The markers are escaped, so they match as plain text. Singleline lets the lazy group
+            // span line breaks, and each match takes the shortest text between one pair of markers.
+            string pattern = Regex.Escape(starStr) + @"(.*?)" + Regex.Escape(endStr);
             Regex r = new Regex(pattern, RegexOptions.Singleline);
             MatchCollection matches = r.Matches(content);
             string[] backStr = new string[matches.Count];

@@ -1,6 +1,7 @@
 // STAND-IN for the outside web pages that sys reads, which can't be reached here: the address
-// page (1212.ip138.com and 2010.ip138.com /ic.asp), the seller search (ww.taobao.com/search.php)
-// and the purchase widget (v.taobao.com/widget.html). A small HTTP server on 127.0.0.1 that
+// page (1212.ip138.com and 2010.ip138.com /ic.asp), the seller search (ww.taobao.com/search.php),
+// the shop page that it links to (ww.taobao.com/ecurl.php) and the purchase widget
+// (v.taobao.com/widget.html). A small HTTP server on 127.0.0.1 that
 // serves them when http_proxy points at it: requests then arrive in absolute form with the real
 // host. Each answer is computed from the request: the address page shows the address the request
 // came from, and the seller pages look the name up in sellers.txt beside this program. Any other
@@ -66,6 +67,8 @@ void Serve(TcpClient client)
             return (200, "gb2312", $"<html><head><title>您的IP地址</title></head><body>您的IP地址是：<center>[{from}]</center></body></html>");
         case "ww.taobao.com/search.php":
             return (200, "utf-8", SearchPage(query["keyword"] ?? ""));
+        case "ww.taobao.com/ecurl.php":
+            return (200, "utf-8", $"{{\"apps\":[{{\"appName\":\"ecUrl\",http://shop.example/{query["nick"]}\",\"seqNo\":1}}]}}");
         case "v.taobao.com/widget.html":
             return (200, "utf-8", sellers.TryGetValue(query["alt"] ?? "", out string[] seller)
                 ? $"<div class=\"widget\"><p class=\"buy\">私密铺请砸<strong>{seller[4]}</strong>次</p></div>"
@@ -90,5 +93,6 @@ string SearchPage(string name)
         ? $"\"Title\":\"{seller[3].TrimEnd('年')}\",\"Descript\":\"\""
         : $"\"Title\":null,\"ChinaTime\":\"{seller[3].Replace("个月", "")}\",\"Age\":\"\"";
     return $"<html><body><span class=\"grade\">{seller[1]}</span><script>var shop = {{\"SellerNick\":\"{seller[0]}\",{age},"
-        + $"\"dpmz\":\"{seller[2]}\",\"link\":\"http://shop.example/{seller[0]}\"}};</script></body></html>";
+        + $"\"dpmz\":\"{seller[2]}\",\"link\":\"http://shop.example/{seller[0]}\","
+        + $"\"ecLink\":\"http://ww.taobao.com/ecurl.php?nick={HttpUtility.UrlEncode(seller[0])}\",\"APurE\":\"\"}};</script></body></html>";
 }

@@ -20,6 +20,7 @@ public class SysTextTests
 
         Assert.Equal(new[] { "小店", "大店" }, sys.rValue(page, "<b>", "</b>"));
         Assert.Empty(sys.rValue(page, "<i>", "</i>"));
+        Assert.Equal(new[] { "1, 2" }, sys.rValue("\"data\" : [[1, 2]]", "[[", "]]"));
         Assert.Equal(new[] { "http://shop.example/1\">" },
             sys.rValue2(page, "<span class=\"cSeller\"><a target=\"_blank\" href=\"", "\">"));
         Assert.Equal("a b c是", sys.clearHtml("<p>a&nbsp;b&#160;<i>c</i>是否</p>"));

@@ -24,8 +24,9 @@ public class WebTests : IClassFixture<WebStandIn>
     [Fact]
     public void GetWwStuGivesTheSellersState()
     {
-        Assert.Equal("淘宝金牌@小李的店@@xiaoli@3年", sys.getWwStu("xiaoli"));
-        Assert.Equal("淘宝消保@王五杂货铺@@wangwu@8个月", sys.getWwStu(" wangwu "));
+        // The third field comes from the shop page that the search page links to.
+        Assert.Equal("淘宝金牌@小李的店@http://shop.example/xiaoli@xiaoli@3年", sys.getWwStu("xiaoli"));
+        Assert.Equal("淘宝消保@王五杂货铺@http://shop.example/wangwu@wangwu@8个月", sys.getWwStu(" wangwu "));
         Assert.Equal("旺旺离线", sys.getWwStu("zhaoliu"));
         Assert.Equal("去匿名查看@@@@", sys.getWwStu("nobody"));
     }
@@ -34,6 +35,7 @@ public class WebTests : IClassFixture<WebStandIn>
     public void GetWwBuyNumGivesThePurchaseCount()
     {
         Assert.Equal(120, sys.getWwBuyNum("xiaoli"));
+        Assert.Equal(36, sys.getWwBuyNum("老王 & 小张"));
         Assert.Equal(-2, sys.getWwBuyNum("nobody"));
     }
 }
