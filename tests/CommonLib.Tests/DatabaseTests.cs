@@ -1,6 +1,8 @@
 using System;
 using System.Data;
+using System.Diagnostics;
 using System.Linq;
+using System.Threading.Tasks;
 using CommonLib;
 using Xunit;
 
@@ -46,6 +48,20 @@ public class DatabaseTests : IClassFixture<SqlServerStandIn>
         Assert.Equal(new object[] { 1, "公告", 2.5, new DateTime(2024, 5, 6, 7, 8, 9), true }, table.Rows[0].ItemArray);
         Assert.Equal(DBNull.Value, table.Rows[1]["score"]);
         Assert.Null(infos.execToTable("select * from nosuch"));
+    }
+
+    [Fact]
+    public void DownTaskServesConcurrentCallersOnOneInstanceOneAtATime()
+    {
+        // The callers share the instance's command and connection. Each finds no task (its SQL
+        // comes from the string store) and gives null after three tries 500 ms apart, so two
+        // calls that do not overlap take at least 3 s together.
+        using var tasks = new TasksClass("tasks");
+        var clock = Stopwatch.StartNew();
+        Task<DataTable>[] calls = { Task.Run(() => tasks.downTask("127.0.0.1", "a", 1)), Task.Run(() => tasks.downTask("127.0.0.1", "b", 2)) };
+        Assert.True(Task.WaitAll(calls, TimeSpan.FromSeconds(30)));
+        Assert.True(clock.Elapsed >= TimeSpan.FromSeconds(2.9));
+        Assert.All(calls, call => Assert.Null(call.Result));
     }
 
     [Fact]
