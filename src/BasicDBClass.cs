@@ -85,6 +85,7 @@ namespace CommonLib
             {
                 m_DbCommand.Transaction.Commit();
                 m_DbCommand.Transaction = null;
+                m_DbConnection.Close();
                 return true;
             }
             return false;
@@ -101,6 +102,7 @@ namespace CommonLib
                 m_DbCommand.Transaction.Rollback();
                 
                 m_DbCommand.Transaction = null;
+                m_DbConnection.Close();
                 return true;            
             }
             return false;

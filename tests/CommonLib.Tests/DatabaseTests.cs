@@ -88,25 +88,20 @@ public class DatabaseTests : IClassFixture<SqlServerStandIn>
     [Fact]
     public void TransactionsBeginCommitAndRollBack()
     {
-        using (var committed = new messagesClass("messages"))
-        {
-            Assert.False(committed.TransactionCommit());
-            committed.exec("create table messages (id int)");
-            committed.TransactionBegin();
-            // exec, exec_value and execToTable run inside the transaction and leave it open.
-            Assert.Equal(1, committed.exec("insert into messages values (1)"));
-            Assert.Equal(1, committed.exec_value("select count(*) from messages"));
-            Assert.Single(committed.execToTable("select * from messages").Rows);
-            Assert.True(committed.TransactionCommit());
-            Assert.Equal(1, committed.exec_value("select count(*) from messages"));
-        }
-        using (var rolledBack = new messagesClass("messages"))
-        {
-            rolledBack.TransactionBegin();
-            Assert.Equal(1, rolledBack.exec("insert into messages values (2)"));
-            Assert.True(rolledBack.TransactionRollback());
-            Assert.False(rolledBack.TransactionRollback());
-            Assert.Equal(1, rolledBack.exec_value("select count(*) from messages"));
-        }
+        using var messages = new messagesClass("messages");
+        Assert.False(messages.TransactionCommit());
+        messages.exec("create table messages (id int)");
+        messages.TransactionBegin();
+        // exec, exec_value and execToTable run inside the transaction and leave it open.
+        Assert.Equal(1, messages.exec("insert into messages values (1)"));
+        Assert.Equal(1, messages.exec_value("select count(*) from messages"));
+        Assert.Single(messages.execToTable("select * from messages").Rows);
+        Assert.True(messages.TransactionCommit());
+        // The same instance begins its next transaction straight away.
+        messages.TransactionBegin();
+        Assert.Equal(1, messages.exec("insert into messages values (2)"));
+        Assert.True(messages.TransactionRollback());
+        Assert.False(messages.TransactionRollback());
+        Assert.Equal(1, messages.exec_value("select count(*) from messages"));
     }
 }
