@@ -358,9 +358,9 @@ namespace CommonLib
                 string url = "http://v.taobao.com/widget.html?_input_charset=utf-8&type=wangwang&content=purchased&orientation=left&menu=yes&border=no&fontcolor=000000&bgcolor=ffffff&width=90&height=37&align=center&alt="
                     + ulEncode(ww) + "&encode=utf-8";
                 string mys = getUrl(url);
-                string data = Regex.Unescape(mys);
-                // Return codes: -1 empty page, -2 apology text, -3 review text, -4 count not
-                // numeric. Any other exception leaves 0.
+                string data = mys == null ? null : Regex.Unescape(mys);
+                // Return codes: -1 no page or an empty one, -2 apology text, -3 review text, -4 count
+                // not numeric. Any other exception leaves 0.
                 if (data == null || data.Trim() == "")
                 {
                     return -1;
