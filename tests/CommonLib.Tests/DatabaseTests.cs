@@ -51,7 +51,7 @@ public class DatabaseTests : IClassFixture<SqlServerStandIn>
     }
 
     [Fact]
-    public void DownTaskServesConcurrentCallersOnOneInstanceOneAtATime()
+    public async Task DownTaskServesConcurrentCallersOnOneInstanceOneAtATime()
     {
         // The callers share the instance's command and connection. Each finds no task (its SQL
         // comes from the string store) and gives null after three tries 500 ms apart, so two
@@ -59,9 +59,9 @@ public class DatabaseTests : IClassFixture<SqlServerStandIn>
         using var tasks = new TasksClass("tasks");
         var clock = Stopwatch.StartNew();
         Task<DataTable>[] calls = { Task.Run(() => tasks.downTask("127.0.0.1", "a", 1)), Task.Run(() => tasks.downTask("127.0.0.1", "b", 2)) };
-        Assert.True(Task.WaitAll(calls, TimeSpan.FromSeconds(30)));
+        DataTable[] found = await Task.WhenAll(calls).WaitAsync(TimeSpan.FromSeconds(30));
         Assert.True(clock.Elapsed >= TimeSpan.FromSeconds(2.9));
-        Assert.All(calls, call => Assert.Null(call.Result));
+        Assert.All(found, Assert.Null);
     }
 
     [Fact]
