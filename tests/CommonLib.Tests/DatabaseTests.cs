@@ -58,8 +58,9 @@ public class DatabaseTests : IClassFixture<SqlServerStandIn>
         // calls that do not overlap take at least 3 s together.
         using var tasks = new TasksClass("tasks");
         var clock = Stopwatch.StartNew();
-        Task<DataTable>[] calls = { Task.Run(() => tasks.downTask("127.0.0.1", "a", 1)), Task.Run(() => tasks.downTask("127.0.0.1", "b", 2)) };
-        DataTable[] found = await Task.WhenAll(calls).WaitAsync(TimeSpan.FromSeconds(30));
+        DataTable[] found = await Task.WhenAll(
+            Task.Run(() => tasks.downTask("127.0.0.1", "a", 1)),
+            Task.Run(() => tasks.downTask("127.0.0.1", "b", 2))).WaitAsync(TimeSpan.FromSeconds(30));
         Assert.True(clock.Elapsed >= TimeSpan.FromSeconds(2.9));
         Assert.All(found, Assert.Null);
     }
