@@ -329,10 +329,10 @@ namespace CommonLib
             lock (this)
             {
                 int cnt = 0;
-                string ww = "";
+                string strsql = "";
                 System.Data.DataTable DT = new System.Data.DataTable();
-                ww = ProtectedStrings.Table.Get(9906);
-                exec(ww);
+                strsql = ProtectedStrings.Table.Get(9906);
+                exec(strsql);
                 // Date values in the statements come from the server clock. They come from the local
                 // clock only when getSysTime falls back.
                 DateTime dd = getSysTime();
@@ -344,14 +344,14 @@ namespace CommonLib
                         // The cnt suffix gives each attempt its own key. For example, uid 12, temStr
                         // "a" and cnt 0 give "12a0", and the next attempt uses "12a1".
                         string rq = SqlText.Escape(uid + temStr + cnt);
-                        ww = ProtectedStrings.Table.Get(10072) + dd.ToString(ProtectedStrings.Table.Get(10214)) + ProtectedStrings.Table.Get(10256) + dd.AddDays(-1).ToString(ProtectedStrings.Table.Get(10294)) + ProtectedStrings.Table.Get(10336) + uid + ProtectedStrings.Table.Get(10368) + SqlText.Escape(ip) + ProtectedStrings.Table.Get(10470) + System.DateTime.Now.ToString(ProtectedStrings.Table.Get(10506)) + ProtectedStrings.Table.Get(10548);
-                        ww = ProtectedStrings.Table.Get(10602) + dd.ToString(ProtectedStrings.Table.Get(10772)) + ProtectedStrings.Table.Get(10814) + dd.AddDays(-1).ToString(ProtectedStrings.Table.Get(10852)) + ProtectedStrings.Table.Get(10894) + uid + ProtectedStrings.Table.Get(10926) + SqlText.Escape(ip) + ProtectedStrings.Table.Get(11028) + dd.ToString(ProtectedStrings.Table.Get(11064)) + ProtectedStrings.Table.Get(11106);
+                        strsql = ProtectedStrings.Table.Get(10072) + dd.ToString(ProtectedStrings.Table.Get(10214)) + ProtectedStrings.Table.Get(10256) + dd.AddDays(-1).ToString(ProtectedStrings.Table.Get(10294)) + ProtectedStrings.Table.Get(10336) + uid + ProtectedStrings.Table.Get(10368) + SqlText.Escape(ip) + ProtectedStrings.Table.Get(10470) + System.DateTime.Now.ToString(ProtectedStrings.Table.Get(10506)) + ProtectedStrings.Table.Get(10548);
+                        strsql = ProtectedStrings.Table.Get(10602) + dd.ToString(ProtectedStrings.Table.Get(10772)) + ProtectedStrings.Table.Get(10814) + dd.AddDays(-1).ToString(ProtectedStrings.Table.Get(10852)) + ProtectedStrings.Table.Get(10894) + uid + ProtectedStrings.Table.Get(10926) + SqlText.Escape(ip) + ProtectedStrings.Table.Get(11028) + dd.ToString(ProtectedStrings.Table.Get(11064)) + ProtectedStrings.Table.Get(11106);
                         // The date values here are the server date, the previous day, and three hours
                         // before the server time.
-                        ww = ProtectedStrings.Table.Get(11172) + dd.ToString(ProtectedStrings.Table.Get(11258)) + ProtectedStrings.Table.Get(11300) + rq + ProtectedStrings.Table.Get(11324) + dd.ToString(ProtectedStrings.Table.Get(11520)) + ProtectedStrings.Table.Get(11562) + dd.AddDays(-1).ToString(ProtectedStrings.Table.Get(11600)) + ProtectedStrings.Table.Get(11642) + uid + ProtectedStrings.Table.Get(11674) + SqlText.Escape(ip) + ProtectedStrings.Table.Get(11776) + dd.AddHours(-3).ToString(ProtectedStrings.Table.Get(11812)) + ProtectedStrings.Table.Get(11854);
-                        int runflag = exec(ww);
-                        ww = ProtectedStrings.Table.Get(11922) + rq + ProtectedStrings.Table.Get(11996);
-                        m_DbCommand.CommandText = ww;
+                        strsql = ProtectedStrings.Table.Get(11172) + dd.ToString(ProtectedStrings.Table.Get(11258)) + ProtectedStrings.Table.Get(11300) + rq + ProtectedStrings.Table.Get(11324) + dd.ToString(ProtectedStrings.Table.Get(11520)) + ProtectedStrings.Table.Get(11562) + dd.AddDays(-1).ToString(ProtectedStrings.Table.Get(11600)) + ProtectedStrings.Table.Get(11642) + uid + ProtectedStrings.Table.Get(11674) + SqlText.Escape(ip) + ProtectedStrings.Table.Get(11776) + dd.AddHours(-3).ToString(ProtectedStrings.Table.Get(11812)) + ProtectedStrings.Table.Get(11854);
+                        int runflag = exec(strsql);
+                        strsql = ProtectedStrings.Table.Get(11922) + rq + ProtectedStrings.Table.Get(11996);
+                        m_DbCommand.CommandText = strsql;
                         m_DbCommand.Parameters.Clear();
 
                         if (OpenConnection())
