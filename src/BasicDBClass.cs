@@ -25,9 +25,8 @@ namespace CommonLib
             this.m_TableName = string.Empty;
             this.m_TableViewName = string.Empty;
 
-            string str20 = ConnStr.connStr;
             this.m_TableName = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(1312) + TableName + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(1318);
-            this.m_DbConnection = new SqlConnection(str20);
+            this.m_DbConnection = new SqlConnection(ConnStr.connStr);
             this.m_DbCommand = new SqlCommand();
             this.m_DbCommand.Connection = this.m_DbConnection;
             this.m_DbDataAdapter = new SqlDataAdapter(this.m_DbCommand);
@@ -42,10 +41,9 @@ namespace CommonLib
             V6JIxhbYYAUYhdXNcc.IoURFetzlVihW();
             this.m_TableName = string.Empty;
             this.m_TableViewName = string.Empty;
-            string str22 = ConnStr.connStr;
             this.m_TableName = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(1324) + TableName + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(1330);
             this.m_TableViewName = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(1336) + TableViewName + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(1342);
-            this.m_DbConnection = new SqlConnection(str22);
+            this.m_DbConnection = new SqlConnection(ConnStr.connStr);
             this.m_DbCommand = new SqlCommand();
             this.m_DbCommand.Connection = this.m_DbConnection;
             this.m_DbDataAdapter = new SqlDataAdapter(this.m_DbCommand);

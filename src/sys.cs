@@ -64,7 +64,7 @@ namespace CommonLib
             const int LCMAP_TRADITIONAL_CHINESE = 0x4000000;
             // The returned count is not checked, so a failed mapping is not reported to the
             // caller.
-            int temp = LCMapString(LOCALE_SYSTEM_DEFAULT, LCMAP_SIMPLIFIED_CHINESE, source, source.Length, Target, source.Length);
+            LCMapString(LOCALE_SYSTEM_DEFAULT, LCMAP_SIMPLIFIED_CHINESE, source, source.Length, Target, source.Length);
             return Target;
         }
 
@@ -153,7 +153,7 @@ namespace CommonLib
                     ip = vls[0].Replace("[", "").Replace("]", "").Replace("来自", "");
                 }
             }
-            catch (Exception ex)
+            catch
             {
             }
 
@@ -198,7 +198,7 @@ namespace CommonLib
                 }
 
             }
-            catch (Exception ex)
+            catch
             {
             }
 

@@ -130,8 +130,7 @@ int ret = 0;
 
 try
 {
-string SqlStr = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3616);
-m_DbCommand.CommandText = SqlStr;
+m_DbCommand.CommandText = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3616);
 m_DbCommand.Parameters.Clear();
 m_DbCommand.Parameters.Add(uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3738), SqlDbType.VarChar);
 m_DbCommand.Parameters[uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(3750)].Value = pur;
@@ -467,8 +466,7 @@ public int update_ww(string ww, int id)
 {
 ww = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(7054) + SqlText.Escape(ww);
 string sql = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(7060) + ww + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(7112) + id;
-int intL = exec(sql);
-return intL;
+return exec(sql);
 
 }
 [MethodImpl(MethodImplOptions.NoInlining)]
@@ -489,8 +487,7 @@ ss += str[ii].Trim();
 }
 allww = ss;
 sql = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(7144) + SqlText.Escape(ss) + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(7190) + id;
-int re = exec(sql);
-return re;
+return exec(sql);
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
