@@ -107,7 +107,7 @@ namespace CommonLib
         public System.Data.DataTable getHydj(string hydj)
         {
             // A null hydj throws NullReferenceException here, before any query runs.
-            hydj = ("" + hydj.Trim());
+            hydj = hydj.Trim();
             System.Data.DataTable DT = new System.Data.DataTable();
             m_DbCommand.CommandText = string.Format(ProtectedStrings.Table.Get(7806), m_TableName);
             m_DbCommand.Parameters.Clear();

@@ -292,7 +292,7 @@ namespace CommonLib
                     if (vls.Length > 0)
                     {
                         // The month value is looked for only when no year value matched.
-                        Zc = vls[0].Trim() + "年"; ;
+                        Zc = vls[0].Trim() + "年";
                     }
                     if (vls.Length == 0)
                     {
@@ -411,7 +411,7 @@ namespace CommonLib
             {
                 // Replace removes every occurrence of the markers, including any inside the
                 // captured text.
-                backStr[i] = matches[i].Value.ToString().Replace(starStr, "").Replace(endStr, "").Replace("</a></span>", "").Replace("<\\/strong>", "").Trim();
+                backStr[i] = matches[i].Value.Replace(starStr, "").Replace(endStr, "").Replace("</a></span>", "").Replace("<\\/strong>", "").Trim();
             }
             return backStr;
         }
@@ -423,7 +423,7 @@ namespace CommonLib
             string[] backStr = new string[matches.Count];
             for (int i = 0; i < matches.Count; i++)
             {
-                backStr[i] = matches[i].Value.ToString().Replace("<span class=\"cSeller\"><a target=\"_blank\" href=\"", "").Replace("<a href=\"http://wangwang.taobao.com/tid/print.htm?nick=", "").Trim();
+                backStr[i] = matches[i].Value.Replace("<span class=\"cSeller\"><a target=\"_blank\" href=\"", "").Replace("<a href=\"http://wangwang.taobao.com/tid/print.htm?nick=", "").Trim();
             }
             return backStr;
         }
