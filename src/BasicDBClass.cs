@@ -4,7 +4,6 @@ using System.Web;
 using System.Data;
 using System.Reflection;
 using System.Data.SqlClient;
-using System.Runtime.CompilerServices;
 using vTTImwcYBIoIpysPCr;
 
 namespace CommonLib
@@ -18,7 +17,6 @@ namespace CommonLib
         /// <summary>
         /// Constructor.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public BasicDBClass(string TableName)
         {
             V6JIxhbYYAUYhdXNcc.IoURFetzlVihW();
@@ -35,7 +33,6 @@ namespace CommonLib
         /// <summary>
         /// Constructor.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public BasicDBClass(string TableName, string TableViewName)
         {
             V6JIxhbYYAUYhdXNcc.IoURFetzlVihW();
@@ -63,7 +60,6 @@ namespace CommonLib
         /// <summary>
         /// Start SQL transaction.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void TransactionBegin()
         {
             m_DbConnection.Open();
@@ -76,7 +72,6 @@ namespace CommonLib
         /// <summary>
         /// Commit SQL transaction.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool TransactionCommit()
         {
             if (m_DbCommand.Transaction != null)
@@ -92,7 +87,6 @@ namespace CommonLib
         /// <summary>
         /// Rollback SQL transaction.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool TransactionRollback()
         {
             if (m_DbCommand.Transaction != null)
@@ -115,13 +109,11 @@ namespace CommonLib
         /// </summary>
         public string TableName
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return m_TableName;
             }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
                 m_TableName = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(1348) + value + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(1354);
@@ -133,7 +125,6 @@ namespace CommonLib
         /// Date:2015/8/15
         /// Description: Open connect to database. 
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected bool OpenConnection()
         {
             try
@@ -155,7 +146,6 @@ namespace CommonLib
         /// Time: 2015/8/15
         /// Description: Make the SQL insert string and a list of SqlParameter object.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void GetInsertParam(T Record, out string Sql, out SqlParameter[] SqlParameters)
         {
             List<SqlParameter> sqlParamList = new List<SqlParameter>();
@@ -215,7 +205,6 @@ namespace CommonLib
         /// Time: 2015/8/15
         /// Description: Make the SQL query string and a list of SqlParameter object.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void GetQueryParam(T Record, out string Sql, out SqlParameter[] SqlParameters)
         {
             List<SqlParameter> sqlParamList = new List<SqlParameter>();
@@ -277,7 +266,6 @@ namespace CommonLib
         /// Date: 2014/3/27.
         /// Description: Get table name.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected string GetTableName()
         {
             return m_TableViewName == string.Empty ? m_TableName : m_TableViewName;
@@ -290,7 +278,6 @@ namespace CommonLib
         /// <param name="Condition">SQL的时候的条件</param>
         /// <param name="Sql">传出Sql语句</param>
         /// <param name="SqlParameters">传出参数</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void MarkUpdateSql(T Record, string Condition, out string Sql, out SqlParameter[] SqlParameters)
         {
             List<SqlParameter> sqlParamList = new List<SqlParameter>();
@@ -346,7 +333,6 @@ namespace CommonLib
         /// </summary>
         /// <param name="type"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         SqlDbType mostCommonSqlType(string type)
         {
             type = type.Substring(0, type.LastIndexOf(' '));
@@ -390,7 +376,6 @@ namespace CommonLib
         /// Time: 2015/2/7.
         /// Description: Query the records of database.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         virtual public DataTable SelectRecords(T Record)
         {
             DataTable retDataTable = new DataTable(m_TableName);
@@ -438,7 +423,6 @@ namespace CommonLib
         /// Date: 2014/3/27.
         /// Description: Execute the sql directly and return the scalar value.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         virtual public int exec_value(string strsql)
         {
             try
@@ -471,7 +455,6 @@ namespace CommonLib
         /// Date: 2014/3/27.
         /// Description: Execute the sql directly.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         virtual public int exec(string strsql)
         {
             try
@@ -511,7 +494,6 @@ namespace CommonLib
         /// Date: 2014/3/27.
         /// Description: Query the records of database by the sql directly.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         virtual public DataTable execToTable(string sql)
         {
             try
@@ -545,7 +527,6 @@ namespace CommonLib
         /// Time: 2015/8/14.
         /// Description: Insert a record to the database.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool InsertRecord(T Record)
         {
             bool flag = false;
@@ -598,7 +579,6 @@ namespace CommonLib
         /// Time: 2015/8/14.
         /// Description: Insert a record to the database and return the generated identity ID.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool InsertRecord(T Record, ref int ReturnID)
         {
             bool flag = false;
@@ -652,7 +632,6 @@ namespace CommonLib
         /// Time: 2015/8/14.
         /// Description: Insert a record to the given table and return the generated identity ID.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool InsertRecord(T Record, string tabName, ref int ReturnID)
         {
 
@@ -712,7 +691,6 @@ namespace CommonLib
         /// Time: 2015/8/15.
         /// Description: Update a record in database.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool UpdateRecord(T Record, string TableName, int ID)
         {
             // The given table is used for this update only; the instance keeps its own.
@@ -774,7 +752,6 @@ namespace CommonLib
         /// Time: 2015/8/15.
         /// Description: Update a record in database.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool UpdateRecord(T Record, int ID)
         {
             bool flag = false;
@@ -823,7 +800,6 @@ namespace CommonLib
         /// Time: 2015/8/20.
         /// Description: Update a record.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected bool Base_UpdateRecord(T Record, string Condition)
         {
             bool flag = false;
@@ -873,7 +849,6 @@ namespace CommonLib
         /// Time: 2015/8/15.
         /// Description: Query all records in database.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         virtual public DataTable SelectAllRecords()
         {
             DataTable retDataTable = new DataTable(m_TableName);
@@ -906,7 +881,6 @@ namespace CommonLib
         /// Time: 2015/8/15.
         /// Description: Delete a record in database.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         virtual public bool DeleteRecord(int ID)
         {
             bool flag = false;
@@ -950,7 +924,6 @@ namespace CommonLib
         /// Time: 2015/8/15.
         /// Description: Delete a record in database.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool DeleteRecord(int ID, string tableName)
         {
             bool flag = false;
@@ -994,7 +967,6 @@ namespace CommonLib
         /// Date: 2015/8/15.
         /// Description: Query record  by ID.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         virtual public DataTable SelectRecordByID(int ID)
         {
             DataTable retDataTable = new DataTable();
@@ -1027,7 +999,6 @@ namespace CommonLib
         /// Time: 2015/8/15
         /// Description: Release the resources.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Dispose()
         {
             if (m_DbConnection != null)
@@ -1052,7 +1023,6 @@ namespace CommonLib
             GC.SuppressFinalize(this);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         void IDisposable.Dispose()
         {
             if (m_DbConnection != null)

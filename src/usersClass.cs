@@ -1,17 +1,14 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using System.Runtime.CompilerServices;
 
 namespace CommonLib
 {
 public class usersClass : BasicDBClass<UsersTBSturct>
 {
-[MethodImpl(MethodImplOptions.NoInlining)]
 public usersClass(string TableName) : base(TableName)
 {
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public bool changePrice(int uid, double price, ref double syPrice)
 {
 DataTable dt = SelectRecordByID(uid);
@@ -44,7 +41,6 @@ catch
 return false;
 }
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public bool changePrice_2(int uid, double p, ref double syPrice)
 {
 string sqlStr = "";
@@ -65,7 +61,6 @@ return false;
 }
 
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public bool changePrice_2_1(int uid, double price)
 {
 string sqlStr = "";
@@ -83,7 +78,6 @@ return false;
 }
 
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public bool changePrice_3(string un, double price)
 {
 string sqlStr = "";
@@ -101,7 +95,6 @@ return false;
 }
 
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public bool updateQt(int uid, int hydj, string qtname, string qtjs)
 {
 string sqlStr = "";
@@ -123,7 +116,6 @@ return false;
 }
 
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public int editAdmin(string un, string pur, int stu)
 {
 int ret = 0;
@@ -164,7 +156,6 @@ ret = -1;
 }
 return ret;
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public DataTable getAdmin(string userName)
 {
 DataTable dt = new DataTable();
@@ -180,7 +171,6 @@ m_DbConnection.Close();
 return dt;
 
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public DataTable getAdmin()
 {
 DataTable dt = new DataTable();
@@ -194,7 +184,6 @@ m_DbConnection.Close();
 return dt;
 
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public DataTable login(string userName, string pwd, string stu)
 {
 DataTable dt = new DataTable();
@@ -227,7 +216,6 @@ catch
 }
 return dt;
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public DataTable login(string userName, string pwd)
 {
 DataTable dt = new DataTable();
@@ -256,7 +244,6 @@ catch
 }
 return dt;
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public DataTable search(string userName, string phone)
 {
 DataTable dt = new DataTable();
@@ -281,7 +268,6 @@ catch
 }
 return dt;
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public DataTable search_QQ(string qq)
 {
 DataTable dt = new DataTable();
@@ -305,7 +291,6 @@ catch
 return dt;
 }
 
-[MethodImpl(MethodImplOptions.NoInlining)]
 public bool updateLoginUserStu(string stu, int id)
 {
 string sqlStr = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(5100) + SqlText.Escape(stu) + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(5162) + id;
@@ -320,7 +305,6 @@ return false;
 }
 
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public bool updatePwd(string pwd, int id)
 {
 string sqlStr = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(5188) + SqlText.Escape(pwd) + uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(5236) + id;
@@ -335,7 +319,6 @@ return false;
 }
 
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public DataTable search(string userName)
 {
 DataTable dt = new DataTable();
@@ -358,7 +341,6 @@ catch
 }
 return dt;
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public DataTable search(string userName, string sj, string qq, string ww, string zt, string dj, int ye1, int ye2, string isLock, string qt)
 {
 DataTable dt = new DataTable();
@@ -403,7 +385,6 @@ m_DbConnection.Close();
 }
 return dt;
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public DataTable search_WW(string WW)
 {
 DataTable dt = new DataTable();
@@ -427,7 +408,6 @@ catch
 return dt;
 }
 
-[MethodImpl(MethodImplOptions.NoInlining)]
 public bool search_WW_2(string WW)
 {
 DataTable dt = new DataTable();
@@ -461,7 +441,6 @@ return false;
 }
 
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public int update_ww(string ww, int id)
 {
 ww = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(7054) + SqlText.Escape(ww);
@@ -469,7 +448,6 @@ string sql = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(7060) + ww + uSVNVs
 return exec(sql);
 
 }
-[MethodImpl(MethodImplOptions.NoInlining)]
 public int delete_ww(string ww, int id, ref string allww)
 {
 string[] str = allww.Split('|');
@@ -490,7 +468,6 @@ sql = uSVNVs19R4snepu6iu.nIQGA56LiqGy5Vauhq.TM1YZaeey(7144) + SqlText.Escape(ss)
 return exec(sql);
 }
 
-[MethodImpl(MethodImplOptions.NoInlining)]
 public int getOnlienSum()
 {
 try
