@@ -220,12 +220,10 @@ namespace CommonLib
         }
         public int delTask(string rq)
         {
-            int runflag = -1;
             // rq sits inside a quoted literal, so it is escaped first. taskId in PostTask is an
             // int and needs no escaping.
             string strsql = ProtectedStrings.Table.Get(9156) + SqlText.Escape(rq) + ProtectedStrings.Table.Get(9220);
-            runflag = exec(strsql);
-            return runflag;
+            return exec(strsql);
         }
         /// <summary>
         /// Only stu 2 and stu 1 pick their own statements. Every other value keeps the default
